@@ -125,10 +125,6 @@ public class SlimeMove : MonoBehaviour
     /// </summary>
     private Vector2 To8Dir(Vector2 input)
     {
-        float x = input.x;
-        float y = input.y;
-        x = Mathf.Round(x * 2) / 2;
-        y = Mathf.Round(y * 2) / 2;
-        return new Vector2(x, y);
+        return new Vector2(Mathf.Round(input.x * 2) / 2, Mathf.Round(input.y * 2) / 2);
     }
 }
